@@ -74,7 +74,9 @@ public class GameTests
         Assert.Equal("00", Play.EnemyesLabel.text);
         Assert.False(Play.LeftJoyStick.activeSelf || Play.RightJoyStick.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("PPOne"));
+        Play.Dog.runtimeAnimatorController = null;
         Host.Run("wait 4.8");
+        Assert.Null(Play.Dog.runtimeAnimatorController);
         Assert.Equal(0f, Panel("LaveledSuccess"));
         Host.Run("wait 0.2");
         Assert.Equal(1f, Panel("LaveledSuccess"));
@@ -99,8 +101,8 @@ public class GameTests
         Host.Run("wait 101");
         Assert.Equal("Dies", Play.Dog.runtimeAnimatorController.name);
         Assert.False(Play.LeftJoyStick.activeSelf || Play.RightJoyStick.activeSelf);
-        Assert.False(Play.LeftJoyStick.GetComponent<ETCJoystick>().axisY.enable);
-        Assert.False(Play.RightJoyStick.GetComponent<ETCJoystick>().axisX.enable);
+        ETCJoystick left = Play.LeftJoyStick.GetComponent<ETCJoystick>(), right = Play.RightJoyStick.GetComponent<ETCJoystick>();
+        Assert.False(left.axisX.enable || left.axisY.enable || right.axisX.enable || right.axisY.enable);
         Assert.True(Play.LionMainCamera.GetComponent<CAMRotateArroundLion>().enabled);
         Assert.False(Play.LionMainCamera.GetComponent<CamRotateArroundDog>().enabled);
         Assert.Equal(0f, Panel("LaveledFailed"));
