@@ -116,9 +116,10 @@ public class GamePlay : MonoBehaviour
         // timeScale keeps its value across scene loads. Pause, fail and complete set it to 0, so
         // it has to be set back to 1 here or the new level would start frozen.
         Time.timeScale = 1f;
-        // A value of 1 means the dog's animator controller has not been swapped yet. The first
-        // Dies or Bite swap sets it to 2, so the swap happens once per scene load even though the
-        // rotate functions run every frame.
+        // A value of 1 means the level has neither failed nor completed, so the dog's animator
+        // controller has not been swapped yet. The first Dies or Bite swap sets it to 2, so the
+        // fail or complete sequence, the swap and the camera's end start once per scene load even
+        // though the rotate functions run every frame.
         Dianimationplayonce = 1;
         KGFMAPSystemOBJ.SetActive(true);
 
@@ -192,8 +193,9 @@ public class GamePlay : MonoBehaviour
         // health gives a half bar.
         playerBloodbar.fillAmount = palyerhealth / 10;
 
-        // This check runs every frame while health stays below zero.
-        if (palyerhealth < 0f)
+        // This starts the fail sequence once: the rotate function below swaps the animator in the
+        // same frame, which sets Dianimationplayonce to 2.
+        if (palyerhealth < 0f && Dianimationplayonce == 1)
         {
             StartCoroutine(waitForLevelFailed());
             LevelFailed = true;
@@ -214,7 +216,7 @@ public class GamePlay : MonoBehaviour
         // check above runs first in the same frame.
         if (Application.loadedLevel == 1)
         {
-            if (TotalEnmyes <= 0 && palyerhealth > 0)
+            if (TotalEnmyes <= 0 && palyerhealth > 0 && Dianimationplayonce == 1)
             {
                 StartCoroutine(waitForLevelSuccessfull());
                 LevelComplete = true;
@@ -231,7 +233,7 @@ public class GamePlay : MonoBehaviour
 
         if (Application.loadedLevel == 2)
         {
-            if (TotalEnmyes <= 0 && palyerhealth > 0)
+            if (TotalEnmyes <= 0 && palyerhealth > 0 && Dianimationplayonce == 1)
             {
                 StartCoroutine(waitForLevelSuccessfull());
                 LevelComplete = true;
@@ -246,7 +248,7 @@ public class GamePlay : MonoBehaviour
 
         if (Application.loadedLevel == 3)
         {
-            if (TotalEnmyes <= 0 && palyerhealth > 0)
+            if (TotalEnmyes <= 0 && palyerhealth > 0 && Dianimationplayonce == 1)
             {
                 StartCoroutine(waitForLevelSuccessfull());
                 LevelComplete = true;
@@ -261,7 +263,7 @@ public class GamePlay : MonoBehaviour
 
         if (Application.loadedLevel == 4)
         {
-            if (TotalEnmyes <= 0 && palyerhealth > 0)
+            if (TotalEnmyes <= 0 && palyerhealth > 0 && Dianimationplayonce == 1)
             {
                 StartCoroutine(waitForLevelSuccessfull());
                 LevelComplete = true;
@@ -276,7 +278,7 @@ public class GamePlay : MonoBehaviour
 
         if (Application.loadedLevel == 5)
         {
-            if (TotalEnmyes <= 0 && palyerhealth > 0)
+            if (TotalEnmyes <= 0 && palyerhealth > 0 && Dianimationplayonce == 1)
             {
                 StartCoroutine(waitForLevelSuccessfull());
                 LevelComplete = true;
@@ -291,7 +293,7 @@ public class GamePlay : MonoBehaviour
 
         if (Application.loadedLevel == 6)
         {
-            if (TotalEnmyes <= 0 && palyerhealth > 0)
+            if (TotalEnmyes <= 0 && palyerhealth > 0 && Dianimationplayonce == 1)
             {
                 StartCoroutine(waitForLevelSuccessfull());
                 LevelComplete = true;
@@ -306,7 +308,7 @@ public class GamePlay : MonoBehaviour
 
         if (Application.loadedLevel == 7)
         {
-            if (TotalEnmyes <= 0 && palyerhealth > 0)
+            if (TotalEnmyes <= 0 && palyerhealth > 0 && Dianimationplayonce == 1)
             {
                 StartCoroutine(waitForLevelSuccessfull());
                 LevelComplete = true;
@@ -321,7 +323,7 @@ public class GamePlay : MonoBehaviour
 
         if (Application.loadedLevel == 8)
         {
-            if (TotalEnmyes <= 0 && palyerhealth > 0)
+            if (TotalEnmyes <= 0 && palyerhealth > 0 && Dianimationplayonce == 1)
             {
                 StartCoroutine(waitForLevelSuccessfull());
                 LevelComplete = true;
@@ -336,7 +338,7 @@ public class GamePlay : MonoBehaviour
 
         if (Application.loadedLevel == 9)
         {
-            if (TotalEnmyes <= 0 && palyerhealth > 0)
+            if (TotalEnmyes <= 0 && palyerhealth > 0 && Dianimationplayonce == 1)
             {
                 StartCoroutine(waitForLevelSuccessfull());
                 LevelComplete = true;
@@ -351,7 +353,7 @@ public class GamePlay : MonoBehaviour
 
         if (Application.loadedLevel == 10)
         {
-            if (TotalEnmyes <= 0 && palyerhealth > 0)
+            if (TotalEnmyes <= 0 && palyerhealth > 0 && Dianimationplayonce == 1)
             {
                 // Level 10 uses the 3 s variant, which shows the coming-soon panel instead of the
                 // success panel.
@@ -390,17 +392,17 @@ public class GamePlay : MonoBehaviour
         RightJoyStick.GetComponent<ETCJoystick>().axisY.enable = false;
         RightJoyStick.GetComponent<ETCJoystick>().axisX.enable = false;
 
-        // This guard stops the controller from being reassigned every frame. Reassigning it would
-        // restart the animation each frame.
+        // This guard stops the controller from being reassigned, and the camera's end from being
+        // restarted, every frame. Reassigning it would restart the animation each frame.
         if (Dianimationplayonce == 1)
         {
             Dog.runtimeAnimatorController = Dies;
             Dianimationplayonce = 2;
+            StartCoroutine(waitForcameraRotateEnd());
         }
 
         LeftJoyStick.SetActive(false);
         RightJoyStick.SetActive(false);
-        StartCoroutine(waitForcameraRotateEnd());
     }
 
     public void CamerarotateBiteFunction()
@@ -417,11 +419,11 @@ public class GamePlay : MonoBehaviour
         {
             Dog.runtimeAnimatorController = Bite;
             Dianimationplayonce = 2;
+            StartCoroutine(waitForcameraRotateEnd());
         }
 
         LeftJoyStick.SetActive(false);
         RightJoyStick.SetActive(false);
-        StartCoroutine(waitForcameraRotateEnd());
     }
 
     /// <summary>

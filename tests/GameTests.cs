@@ -82,6 +82,7 @@ public class GameTests
         Assert.Equal(1f, Panel("LaveledSuccess"));
         Assert.True(Muted);
         Assert.Equal(0f, Time.timeScale);
+        Assert.False(Play.LionMainCamera.GetComponent<CAMRotateArroundLion>().enabled || Play.LevelComplete);
 
         Host.Run("level 10");
         for (int i = 0; i < 5; i++)
@@ -112,6 +113,7 @@ public class GameTests
         Assert.Equal(1f, Panel("LaveledFailed"));
         Assert.True(Muted);
         Assert.Equal(0f, Time.timeScale);
+        Assert.False(Play.LionMainCamera.GetComponent<CAMRotateArroundLion>().enabled || Play.LevelFailed);
         Assert.False(Play.KGFMAPSystemOBJ.activeSelf);
     }
 
