@@ -108,7 +108,7 @@ public class GamePlay : MonoBehaviour
             TotalEnmyes = 10;
         }
 
-        EnemyesLabel.text = TotalEnmyes + string.Empty;
+        EnemyesLabel.text = TotalEnmyes.ToString();
 
         palyerhealth = 10f;
         LevelFailed = false;
@@ -495,7 +495,7 @@ public class GamePlay : MonoBehaviour
         // This is called once per caught thief and is not clamped. The completion check uses <= 0,
         // so going past zero still counts as complete.
         TotalEnmyes--;
-        EnemyesLabel.text = TotalEnmyes + string.Empty;
+        EnemyesLabel.text = TotalEnmyes.ToString();
 
     }
 
