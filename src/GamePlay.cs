@@ -357,7 +357,7 @@ public class GamePlay : MonoBehaviour
             {
                 // Level 10 uses the 3 s variant, which shows the coming-soon panel instead of the
                 // success panel.
-                StartCoroutine(waitForLevelSuccessfull12());
+                StartCoroutine(waitForComingSoonPanel());
                 LevelComplete = true;
                 EnemyesLabel.text = TotalEnmyes + "0";
 
@@ -474,7 +474,7 @@ public class GamePlay : MonoBehaviour
         KGFMAPSystemOBJ.SetActive(false);
     }
 
-    IEnumerator waitForLevelSuccessfull12()
+    IEnumerator waitForComingSoonPanel()
     {
         yield return new WaitForSeconds(3f);
         SoundOff();
