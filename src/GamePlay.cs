@@ -14,7 +14,7 @@ public class GamePlay : MonoBehaviour
     public GameObject LeftJoyStick;
     public GameObject RightJoyStick;
 
-    int Dianimationplayonce;
+    int endAnimationPlayOnce;
     public Animator Dog;
     public RuntimeAnimatorController Dies;
     public RuntimeAnimatorController Bite;
@@ -120,7 +120,7 @@ public class GamePlay : MonoBehaviour
         // controller has not been swapped yet. The first Dies or Bite swap sets it to 2, so the
         // fail or complete sequence, the swap and the camera's end start once per scene load even
         // though the rotate functions run every frame.
-        Dianimationplayonce = 1;
+        endAnimationPlayOnce = 1;
         KGFMAPSystemOBJ.SetActive(true);
 
         ChartboostSDK.Chartboost.cacheInterstitial(ChartboostSDK.CBLocation.Default);
@@ -194,8 +194,8 @@ public class GamePlay : MonoBehaviour
         playerBloodbar.fillAmount = palyerhealth / 10;
 
         // This starts the fail sequence once: the rotate function below swaps the animator in the
-        // same frame, which sets Dianimationplayonce to 2.
-        if (palyerhealth < 0f && Dianimationplayonce == 1)
+        // same frame, which sets endAnimationPlayOnce to 2.
+        if (palyerhealth < 0f && endAnimationPlayOnce == 1)
         {
             StartCoroutine(waitForLevelFailed());
             LevelFailed = true;
@@ -216,7 +216,7 @@ public class GamePlay : MonoBehaviour
         // check above runs first in the same frame.
         if (Application.loadedLevel == 1)
         {
-            if (TotalEnmyes <= 0 && palyerhealth > 0 && Dianimationplayonce == 1)
+            if (TotalEnmyes <= 0 && palyerhealth > 0 && endAnimationPlayOnce == 1)
             {
                 StartCoroutine(waitForLevelSuccessfull());
                 LevelComplete = true;
@@ -233,7 +233,7 @@ public class GamePlay : MonoBehaviour
 
         if (Application.loadedLevel == 2)
         {
-            if (TotalEnmyes <= 0 && palyerhealth > 0 && Dianimationplayonce == 1)
+            if (TotalEnmyes <= 0 && palyerhealth > 0 && endAnimationPlayOnce == 1)
             {
                 StartCoroutine(waitForLevelSuccessfull());
                 LevelComplete = true;
@@ -248,7 +248,7 @@ public class GamePlay : MonoBehaviour
 
         if (Application.loadedLevel == 3)
         {
-            if (TotalEnmyes <= 0 && palyerhealth > 0 && Dianimationplayonce == 1)
+            if (TotalEnmyes <= 0 && palyerhealth > 0 && endAnimationPlayOnce == 1)
             {
                 StartCoroutine(waitForLevelSuccessfull());
                 LevelComplete = true;
@@ -263,7 +263,7 @@ public class GamePlay : MonoBehaviour
 
         if (Application.loadedLevel == 4)
         {
-            if (TotalEnmyes <= 0 && palyerhealth > 0 && Dianimationplayonce == 1)
+            if (TotalEnmyes <= 0 && palyerhealth > 0 && endAnimationPlayOnce == 1)
             {
                 StartCoroutine(waitForLevelSuccessfull());
                 LevelComplete = true;
@@ -278,7 +278,7 @@ public class GamePlay : MonoBehaviour
 
         if (Application.loadedLevel == 5)
         {
-            if (TotalEnmyes <= 0 && palyerhealth > 0 && Dianimationplayonce == 1)
+            if (TotalEnmyes <= 0 && palyerhealth > 0 && endAnimationPlayOnce == 1)
             {
                 StartCoroutine(waitForLevelSuccessfull());
                 LevelComplete = true;
@@ -293,7 +293,7 @@ public class GamePlay : MonoBehaviour
 
         if (Application.loadedLevel == 6)
         {
-            if (TotalEnmyes <= 0 && palyerhealth > 0 && Dianimationplayonce == 1)
+            if (TotalEnmyes <= 0 && palyerhealth > 0 && endAnimationPlayOnce == 1)
             {
                 StartCoroutine(waitForLevelSuccessfull());
                 LevelComplete = true;
@@ -308,7 +308,7 @@ public class GamePlay : MonoBehaviour
 
         if (Application.loadedLevel == 7)
         {
-            if (TotalEnmyes <= 0 && palyerhealth > 0 && Dianimationplayonce == 1)
+            if (TotalEnmyes <= 0 && palyerhealth > 0 && endAnimationPlayOnce == 1)
             {
                 StartCoroutine(waitForLevelSuccessfull());
                 LevelComplete = true;
@@ -323,7 +323,7 @@ public class GamePlay : MonoBehaviour
 
         if (Application.loadedLevel == 8)
         {
-            if (TotalEnmyes <= 0 && palyerhealth > 0 && Dianimationplayonce == 1)
+            if (TotalEnmyes <= 0 && palyerhealth > 0 && endAnimationPlayOnce == 1)
             {
                 StartCoroutine(waitForLevelSuccessfull());
                 LevelComplete = true;
@@ -338,7 +338,7 @@ public class GamePlay : MonoBehaviour
 
         if (Application.loadedLevel == 9)
         {
-            if (TotalEnmyes <= 0 && palyerhealth > 0 && Dianimationplayonce == 1)
+            if (TotalEnmyes <= 0 && palyerhealth > 0 && endAnimationPlayOnce == 1)
             {
                 StartCoroutine(waitForLevelSuccessfull());
                 LevelComplete = true;
@@ -353,7 +353,7 @@ public class GamePlay : MonoBehaviour
 
         if (Application.loadedLevel == 10)
         {
-            if (TotalEnmyes <= 0 && palyerhealth > 0 && Dianimationplayonce == 1)
+            if (TotalEnmyes <= 0 && palyerhealth > 0 && endAnimationPlayOnce == 1)
             {
                 // Level 10 uses the 3 s variant, which shows the coming-soon panel instead of the
                 // success panel.
@@ -394,10 +394,10 @@ public class GamePlay : MonoBehaviour
 
         // This guard stops the controller from being reassigned, and the camera's end from being
         // restarted, every frame. Reassigning it would restart the animation each frame.
-        if (Dianimationplayonce == 1)
+        if (endAnimationPlayOnce == 1)
         {
             Dog.runtimeAnimatorController = Dies;
-            Dianimationplayonce = 2;
+            endAnimationPlayOnce = 2;
             StartCoroutine(waitForcameraRotateEnd());
         }
 
@@ -415,10 +415,10 @@ public class GamePlay : MonoBehaviour
         RightJoyStick.GetComponent<ETCJoystick>().axisY.enable = false;
         RightJoyStick.GetComponent<ETCJoystick>().axisX.enable = false;
 
-        if (Dianimationplayonce == 1)
+        if (endAnimationPlayOnce == 1)
         {
             Dog.runtimeAnimatorController = Bite;
-            Dianimationplayonce = 2;
+            endAnimationPlayOnce = 2;
             StartCoroutine(waitForcameraRotateEnd());
         }
 
